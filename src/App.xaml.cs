@@ -1,0 +1,7 @@
+using System.Windows;
+
+namespace Currio;
+
+public partial class App : Application
+{
+}
